@@ -1,0 +1,8 @@
+namespace Melteria.RequestsPortal.ApprovalRequests;
+
+public enum ApprovalRequestPriority
+{
+    Low,
+    Normal,
+    High
+}

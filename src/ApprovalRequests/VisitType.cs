@@ -1,0 +1,8 @@
+namespace Melteria.RequestsPortal.ApprovalRequests;
+
+public enum VisitType
+{
+    Outpatient,
+    Inpatient,
+    Emergency
+}

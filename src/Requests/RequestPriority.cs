@@ -1,0 +1,8 @@
+namespace Melteria.RequestsPortal.Requests;
+
+public enum RequestPriority
+{
+    Low,
+    Medium,
+    High
+}

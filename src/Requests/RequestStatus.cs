@@ -1,0 +1,9 @@
+namespace Melteria.RequestsPortal.Requests;
+
+public enum RequestStatus
+{
+    Open,
+    InProgress,
+    Escalated,
+    Closed
+}
