@@ -36,7 +36,7 @@ public class RequestEntityConfiguration : IEntityTypeConfiguration<RequestEntity
         {
             c.ToTable(RequestsPortalDbProperties.DbTablePrefix + "RequestHandlers", RequestsPortalDbProperties.DbSchema);
             c.Property(s => s.RequestTypeId).IsRequired();
-            c.WithOwner().HasForeignKey(b => b.RequestTypeId);
+            c.WithOwner().HasForeignKey(b => b.RequestId);
             c.Property(s => s.HandlerId).IsRequired();
             c.Property(s => s.Name).IsRequired();
             c.Property(s => s.Type).IsRequired();

@@ -2,6 +2,8 @@ namespace Melteria.RequestsPortal.Requests;
 
 public class RequestHandler
 {
+    public Guid RequestId { get; set; }
+
     public Guid RequestTypeId { get; set; }
 
     public Guid HandlerId { get; set; }

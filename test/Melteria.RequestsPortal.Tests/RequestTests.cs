@@ -19,7 +19,7 @@ public class RequestTests
             Branch = new BranchInfo { BranchId = id1, Name = "North" },
             Requester = new UserInfo { UserId = id2, Name = "Lina" },
             Logs = { new RequestLog { Action = "Created", CreatorId = id3 }, new RequestLog { Action = "Assigned", CreatorId = id3 } },
-            RequestHandlers = { new RequestHandler { HandlerId = id1, Name = "HR", Type = "Team", HandlerName = "Omar" } },
+            RequestHandlers = { new RequestHandler { RequestTypeId = id3, HandlerId = id1, Name = "HR", Type = "Team", HandlerName = "Omar" } },
             AttachedFiles = { new RequestAttachedFile { FileId = id2, FileName = "form.pdf" } },
             Comments = { new RequestComment { Text = "Soon" } }
         };
@@ -33,7 +33,7 @@ public class RequestTests
         Assert.Equal(new[] { "Assigned", "Created" }, read.Logs.Select(l => l.Action).Order());
         Assert.All(read.Logs, l => Assert.Equal((request.Id, id3), (l.RequestId, l.CreatorId)));
         var handler = Assert.Single(read.RequestHandlers);
-        Assert.Equal((id1, "HR", "Team", "Omar"), (handler.HandlerId, handler.Name, handler.Type, handler.HandlerName));
+        Assert.Equal((request.Id, id3, id1, "HR", "Team", "Omar"), (handler.RequestId, handler.RequestTypeId, handler.HandlerId, handler.Name, handler.Type, handler.HandlerName));
         var file = Assert.Single(read.AttachedFiles);
         Assert.Equal((request.Id, id2, "form.pdf"), (file.RequestId, file.FileId, file.FileName));
         Assert.Equal("Soon", Assert.Single(read.Comments).Text);
