@@ -22,41 +22,41 @@ public class RequestEntityConfiguration : IEntityTypeConfiguration<RequestEntity
 
         // Each owned collection gets its own table. Its rows belong to one request only and are
         // loaded and deleted with it.
-        builder.OwnsMany(p => p.Logs, x =>
+        builder.OwnsMany(p => p.Logs, logs =>
         {
-            x.ToTable(RequestsPortalDbProperties.DbTablePrefix + "RequestLogs", RequestsPortalDbProperties.DbSchema);
-            x.Property(l => l.RequestId).IsRequired();
+            logs.ToTable(RequestsPortalDbProperties.DbTablePrefix + "RequestLogs", RequestsPortalDbProperties.DbSchema);
+            logs.Property(l => l.RequestId).IsRequired();
             // Rows are tied to their owning request through RequestId.
-            x.WithOwner().HasForeignKey(l => l.RequestId);
-            x.Property(l => l.Action).IsRequired();
-            x.Property(l => l.CreatorId).IsRequired();
+            logs.WithOwner().HasForeignKey(l => l.RequestId);
+            logs.Property(l => l.Action).IsRequired();
+            logs.Property(l => l.CreatorId).IsRequired();
         });
 
-        builder.OwnsMany(b => b.RequestHandlers, c =>
+        builder.OwnsMany(p => p.RequestHandlers, handlers =>
         {
-            c.ToTable(RequestsPortalDbProperties.DbTablePrefix + "RequestHandlers", RequestsPortalDbProperties.DbSchema);
-            c.Property(s => s.RequestTypeId).IsRequired();
-            c.WithOwner().HasForeignKey(b => b.RequestId);
-            c.Property(s => s.HandlerId).IsRequired();
-            c.Property(s => s.Name).IsRequired();
-            c.Property(s => s.Type).IsRequired();
-            c.Property(s => s.HandlerName).IsRequired();
+            handlers.ToTable(RequestsPortalDbProperties.DbTablePrefix + "RequestHandlers", RequestsPortalDbProperties.DbSchema);
+            handlers.Property(h => h.RequestTypeId).IsRequired();
+            handlers.WithOwner().HasForeignKey(h => h.RequestId);
+            handlers.Property(h => h.HandlerId).IsRequired();
+            handlers.Property(h => h.Name).IsRequired();
+            handlers.Property(h => h.Type).IsRequired();
+            handlers.Property(h => h.HandlerName).IsRequired();
         });
         
-        builder.OwnsMany(b => b.AttachedFiles, c =>
+        builder.OwnsMany(p => p.AttachedFiles, files =>
         {
-            c.ToTable(RequestsPortalDbProperties.DbTablePrefix + "RequestAttachedFiles", RequestsPortalDbProperties.DbSchema);
-            c.Property(s => s.RequestId).IsRequired();
-            c.WithOwner().HasForeignKey(b => b.RequestId);
-            c.Property(s => s.FileId).IsRequired();
-            c.Property(s => s.FileName).IsRequired();
+            files.ToTable(RequestsPortalDbProperties.DbTablePrefix + "RequestAttachedFiles", RequestsPortalDbProperties.DbSchema);
+            files.Property(f => f.RequestId).IsRequired();
+            files.WithOwner().HasForeignKey(f => f.RequestId);
+            files.Property(f => f.FileId).IsRequired();
+            files.Property(f => f.FileName).IsRequired();
         });
         
-        builder.OwnsMany(b => b.Comments, c =>
+        builder.OwnsMany(p => p.Comments, comments =>
         {
-            c.ToTable(RequestsPortalDbProperties.DbTablePrefix + "RequestComments", RequestsPortalDbProperties.DbSchema);
-            c.Property(x => x.Text).IsRequired();
-            c.WithOwner().HasForeignKey(b => b.RequestId);
+            comments.ToTable(RequestsPortalDbProperties.DbTablePrefix + "RequestComments", RequestsPortalDbProperties.DbSchema);
+            comments.Property(c => c.Text).IsRequired();
+            comments.WithOwner().HasForeignKey(c => c.RequestId);
         });
         
         // These columns are the ones requests are filtered by, so each gets an index.
